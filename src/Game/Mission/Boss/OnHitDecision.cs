@@ -1,0 +1,22 @@
+using UnityEngine;
+
+namespace Game.Mission.Boss {
+    [CreateAssetMenu(fileName = "OnHitDecision", menuName = "Mission/Boss/Decision/Create OnHitDecision", order = 1)]
+    public class OnHitDecision : Decision
+    {
+        public float timeInterval = 0.2f;
+
+        public override bool Decide(StateController controller)
+        {
+            bool result = TakedDamage(controller);
+
+            return result;
+        }
+
+        bool TakedDamage(StateController controller)
+        {
+            // True for hits less than 0.3 seconds ago in scaled game time.
+            return (Time.time - controller.m_HitEntity.m_LastHitTime) < 0.3f;
+        }
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+using Game.GlobalComponent.Qwest;
+
+public class StartQwestByTrigger : MonoBehaviour
+{
+}
