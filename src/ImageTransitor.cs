@@ -149,12 +149,13 @@ public sealed class ImageDependenceTransitor
 	}
 
 	/// <summary>
-	/// Copies all four data sets whatever the flags are. Transition is not copied, so the result
-	/// keeps the enum's default.
+	/// Copies all four data sets whatever the flags are, and Transition, which decides what the
+	/// result applies.
 	/// </summary>
 	public static explicit operator ImageTransitor(ImageDependenceTransitor activableImage)
 	{
 		ImageTransitor result = new ImageTransitor();
+		result.Transition = activableImage.transition;
 		result.SetAnimationTransition(activableImage.animationData);
 		result.SetColorTintTransition(activableImage.colorTintData);
 		result.SetSpriteSwapTransition(activableImage.spriteSwapData);

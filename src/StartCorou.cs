@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using Game.GlobalComponent.Config;
 using Game.GlobalComponent.Qwest;
-using Game.Manager;
 using Game.UI;
 using UnityEngine;
 

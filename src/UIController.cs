@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Game.ConstDefine;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -25,6 +25,8 @@ namespace Cymefen.CustomizableUI
 
 		public void Setup(ImageDependenceTransitor defaultTransitor)
 		{
+			activableImage.AddTransitor((ImageTransitor)defaultTransitor);
+			activableImage.SetState(activeByDefault);
 		}
 
 		public GameObject GetGameObject()

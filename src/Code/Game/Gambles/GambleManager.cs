@@ -42,6 +42,7 @@ namespace Code.Game.Gambles {
 
             // Money is re-read from Currency on every start.
             Money = Currency.GetValue();
+            StartCoroutine(ChangeCameraTransform());
         }
 
         private static IEnumerator ChangeCameraTransform() {

@@ -15,8 +15,8 @@ namespace Game.Mission.Boss {
 
         bool TakedDamage(StateController controller)
         {
-            // True for hits less than 0.3 seconds ago in scaled game time.
-            return (Time.time - controller.m_HitEntity.m_LastHitTime) < 0.3f;
+            // True for hits less than timeInterval seconds ago in scaled game time.
+            return (Time.time - controller.m_HitEntity.m_LastHitTime) < timeInterval;
         }
     }
 }

@@ -1,0 +1,11 @@
+public enum AdSdkType
+{
+    VIVO,
+    OPPO,
+    MOMOYU,
+    ERSANSAN,
+    HUAWEI,
+    HEYGAME,
+    MGC,
+    PANGOLIN
+}

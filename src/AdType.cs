@@ -1,0 +1,8 @@
+public enum AdType
+{
+    None,
+    Interstitial,
+    FullScreenVideo,
+    RewardVideo,
+    Native
+}

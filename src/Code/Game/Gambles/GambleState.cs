@@ -1,0 +1,10 @@
+namespace Code.Game.Gambles
+{
+    public enum GambleState
+    {
+        Gambling,
+        Pause,
+        Win,
+        Lose
+    }
+}

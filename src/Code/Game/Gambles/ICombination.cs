@@ -1,0 +1,9 @@
+namespace Code.Game.Gambles
+{
+    /// <summary>
+    /// A game's result, as its Gamble reports it.
+    /// </summary>
+    public interface ICombination
+    {
+    }
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+namespace Cymefen.CustomizableUI
+{
+	public interface IUICustomizer
+	{
+		string GetCustomizationKey();
+
+		GameObject GetGameObject();
+
+		void Setup(ImageDependenceTransitor defaultTransitor);
+	}
+}

@@ -1,0 +1,7 @@
+namespace Game.GlobalComponent.HelpfulAds
+{
+    public enum HelpfullAdsType
+    {
+        FreeGems
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Game.Items
+{
+    public class GameItemVehicle : GameItem
+    {
+        public GameObject VehiclePrefab;
+    }
+}

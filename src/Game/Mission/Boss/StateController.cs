@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace Game.Mission.Boss {
+    public class StateController : MonoBehaviour
+    {
+        public HitEntity m_HitEntity;
+    }
+}

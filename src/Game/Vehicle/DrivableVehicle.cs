@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Game.Vehicle
+{
+    /// <summary>
+    /// Marks a car the player can drive.
+    /// </summary>
+    public class DrivableVehicle : MonoBehaviour
+    {
+    }
+}

@@ -1,0 +1,11 @@
+namespace Managers
+{
+    public static class Localization
+    {
+        public enum LanguageType
+        {
+            En,
+            Zh
+        }
+    }
+}
