@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using Cymefen.Top.Common.PrivacyPolicy;
 using Cymefen.Top.Global.SayolloControl;
 using EngineStandIn;
@@ -344,10 +343,6 @@ public class WorldTests : EngineTest
         Assert.Equal(new[] { 1, 1 }, sfx.GetComponentsInChildren<ParticleSystem>().Select(p => p.particleCount));
     }
 
-    // BossMovment's members are internal: reached as the boss's states would, by name.
-    static void Call(BossMovment boss, string method, params object[] args)
-        => typeof(BossMovment).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(boss, args);
-
     static (BossMovment, BossAnimationController, NavMeshAgent) Boss()
     {
         var go = Obj("Boss");
@@ -360,16 +355,16 @@ public class WorldTests : EngineTest
     public void BossMovment_TurnsMovesStopsAndAnimatesSpeed()
     {
         var (boss, anim, agent) = Boss();
-        Call(boss, "Rotate", 0f, 90f, 0f, true);
+        boss.Rotate(0f, 90f, 0f, true);
         Assert.True(boss.transform.forward == Vector3.right);
-        Call(boss, "RotateToTarget", new Vector3(0, 0, 10), Mathf.PI / 2, true);
+        boss.RotateToTarget(new Vector3(0, 0, 10), Mathf.PI / 2, true);
         Assert.True(boss.transform.forward == Vector3.forward);
-        Call(boss, "SetDestination", new Vector3(0, 0, 10));
+        boss.SetDestination(new Vector3(0, 0, 10));
         Host.Run(0.04f);
         Assert.Equal(4.2f, anim.GetComponent<Animator>().GetFloat("Speed"), 3);
-        Call(boss, "Stoping", true);
+        boss.Stoping(true);
         Assert.True(agent.isStopped);
-        Call(boss, "Stoping", false);
+        boss.Stoping(false);
         Assert.False(agent.isStopped);
     }
 
@@ -379,12 +374,12 @@ public class WorldTests : EngineTest
         var (boss, anim, agent) = Boss();
         anim.m_Die = true;
         Assert.False(anim.CanPlayAction());
-        Call(boss, "Rotate", 0f, 90f, 0f, false);
-        Call(boss, "RotateToTarget", Vector3.right, 1f, false);
+        boss.Rotate(0f, 90f, 0f, false);
+        boss.RotateToTarget(Vector3.right, 1f, false);
         Assert.True(boss.transform.forward == Vector3.forward);
-        Call(boss, "SetDestination", new Vector3(0, 0, 10));
+        boss.SetDestination(new Vector3(0, 0, 10));
         Assert.False(agent.hasPath);
-        Call(boss, "Stoping", false);
+        boss.Stoping(false);
         Assert.True(agent.isStopped);
     }
 
