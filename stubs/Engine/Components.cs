@@ -107,10 +107,6 @@ namespace UnityEngine
         public float GetFloat(string name) => m_Parameters.TryGetValue(name, out var v) && v is float f ? f : 0f;
         public void SetBool(string name, bool value) => m_Parameters[name] = value;
         public bool GetBool(string name) => m_Parameters.TryGetValue(name, out var v) && v is bool b && b;
-        public void SetInteger(string name, int value) => m_Parameters[name] = value;
-        public int GetInteger(string name) => m_Parameters.TryGetValue(name, out var v) && v is int i ? i : 0;
-        public void SetTrigger(string name) => m_Parameters[name] = true;
-        public void ResetTrigger(string name) => m_Parameters.Remove(name);
     }
 
     [Serializable]
@@ -140,11 +136,6 @@ namespace UnityEngine
         {
             m_Keys = keys;
         }
-
-        public Keyframe[] keys => m_Keys;
-
-        public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
-            => new AnimationCurve(new Keyframe(timeStart, valueStart), new Keyframe(timeEnd, valueEnd));
 
         public float Evaluate(float time)
         {
@@ -234,10 +225,6 @@ namespace UnityEngine.Events
 
         public void AddListener(UnityAction call) => m_Calls.Add(call);
 
-        public void RemoveListener(UnityAction call) => m_Calls.Remove(call);
-
-        public void RemoveAllListeners() => m_Calls.Clear();
-
         public void Invoke()
         {
             foreach (var call in m_Calls.ToArray())
@@ -273,12 +260,6 @@ namespace UnityEngine.AI
         public bool pathPending => false;
 
         public bool hasPath => m_HasPath;
-
-        public Vector3 destination
-        {
-            get { return m_Destination; }
-            set { SetDestination(value); }
-        }
 
         public bool SetDestination(Vector3 target)
         {

@@ -42,8 +42,6 @@ namespace UnityEngine
 
         public static void Destroy(Object obj) => Scene.Destroy(obj);
 
-        public static void DestroyImmediate(Object obj) => Scene.Destroy(obj);
-
         public static void DontDestroyOnLoad(Object target)
         {
         }
@@ -77,12 +75,6 @@ namespace UnityEngine
         {
         }
 
-        public GameObject(string name, params Type[] components) : this(name, false)
-        {
-            foreach (var type in components)
-                AddComponent(type);
-        }
-
         internal GameObject(string name, bool outsideScene)
         {
             m_Name = name;
@@ -100,11 +92,7 @@ namespace UnityEngine
 
         public string tag { get; set; } = "Untagged";
 
-        public bool CompareTag(string value) => tag == value;
-
         public Transform transform => m_Transform;
-
-        public GameObject gameObject => this;
 
         public bool activeSelf => m_ActiveSelf;
 
@@ -173,14 +161,6 @@ namespace UnityEngine
             return default(T);
         }
 
-        public Component GetComponent(Type type)
-        {
-            foreach (var component in m_Components)
-                if (!component.m_Destroyed && type.IsInstanceOfType(component))
-                    return component;
-            return null;
-        }
-
         public T GetComponentInChildren<T>()
         {
             var all = GetComponentsInChildren<T>();
@@ -236,11 +216,7 @@ namespace UnityEngine
             set { m_GameObject.name = value; }
         }
 
-        public bool CompareTag(string value) => m_GameObject.CompareTag(value);
-
         public T GetComponent<T>() => m_GameObject.GetComponent<T>();
-
-        public Component GetComponent(Type type) => m_GameObject.GetComponent(type);
 
         public T GetComponentInChildren<T>() => m_GameObject.GetComponentInChildren<T>();
 
@@ -268,8 +244,6 @@ namespace UnityEngine
                     Scene.SetEnableSent(this, value);
             }
         }
-
-        public bool isActiveAndEnabled => m_Enabled && gameObject.IsLive;
     }
 
     public class MonoBehaviour : Behaviour
@@ -281,10 +255,6 @@ namespace UnityEngine
         public void StopAllCoroutines() => Scheduler.StopAll(this);
 
         public void Invoke(string methodName, float time) => Scheduler.Invoke(this, methodName, time);
-
-        public void CancelInvoke() => Scheduler.CancelInvoke(this);
-
-        public static void print(object message) => Debug.Log(message);
     }
 
     public class ScriptableObject : Object

@@ -66,8 +66,6 @@ namespace UnityEngine
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone => true;
-        public float progress => 1f;
-        public bool allowSceneActivation { get; set; } = true;
     }
 
     public enum RuntimePlatform
@@ -87,8 +85,6 @@ namespace UnityEngine
     {
         public static RuntimePlatform platform => Host.Platform;
         public static string version => Host.AppVersion;
-        public static bool isEditor => false;
-        public static bool isPlaying => true;
 
         public static void OpenURL(string url) => Host.OpenedUrls.Add(url);
 
@@ -113,28 +109,13 @@ namespace UnityEngine
 
         public static int GetInt(string key, int defaultValue = 0) => Values.TryGetValue(key, out var v) && v is int i ? i : defaultValue;
         public static void SetInt(string key, int value) => Values[key] = value;
-        public static float GetFloat(string key, float defaultValue = 0f) => Values.TryGetValue(key, out var v) && v is float f ? f : defaultValue;
-        public static void SetFloat(string key, float value) => Values[key] = value;
-        public static string GetString(string key, string defaultValue = "") => Values.TryGetValue(key, out var v) && v is string s ? s : defaultValue;
-        public static void SetString(string key, string value) => Values[key] = value;
-        public static bool HasKey(string key) => Values.ContainsKey(key);
-        public static void DeleteKey(string key) => Values.Remove(key);
         public static void DeleteAll() => Values.Clear();
-
-        public static void Save()
-        {
-        }
     }
 
     public static class Debug
     {
         public static void Log(object message) => Write("Log", message);
-        public static void Log(object message, Object context) => Write("Log", message);
-        public static void LogWarning(object message) => Write("Warning", message);
         public static void LogError(object message) => Write("Error", message);
-        public static void LogError(object message, Object context) => Write("Error", message);
-        public static void LogFormat(string format, params object[] args) => Write("Log", string.Format(format, args));
-        public static void LogErrorFormat(string format, params object[] args) => Write("Error", string.Format(format, args));
         public static void LogErrorFormat(Object context, string format, params object[] args) => Write("Error", string.Format(format, args));
 
         private static void Write(string kind, object message)
@@ -153,8 +134,6 @@ namespace UnityEngine
         public static int Range(int minInclusive, int maxExclusive) => maxExclusive <= minInclusive ? minInclusive : s_Random.Next(minInclusive, maxExclusive);
 
         public static float Range(float minInclusive, float maxInclusive) => minInclusive + (float)s_Random.NextDouble() * (maxInclusive - minInclusive);
-
-        public static float value => (float)s_Random.NextDouble();
     }
 
     public static class GUI
@@ -180,7 +159,6 @@ namespace UnityEngine
 
         public WWW(string url)
         {
-            this.url = url;
             try
             {
                 using (var response = Client.GetAsync(url).GetAwaiter().GetResult())
@@ -198,7 +176,6 @@ namespace UnityEngine
             isDone = true;
         }
 
-        public string url { get; }
         public string text { get; }
         public string error { get; }
         public bool isDone { get; }
@@ -232,17 +209,6 @@ namespace UnityEngine
         public HeaderAttribute(string header)
         {
             this.header = header;
-        }
-    }
-
-    [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
-    public class TooltipAttribute : PropertyAttribute
-    {
-        public readonly string tooltip;
-
-        public TooltipAttribute(string tooltip)
-        {
-            this.tooltip = tooltip;
         }
     }
 

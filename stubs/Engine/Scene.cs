@@ -242,9 +242,6 @@ namespace EngineStandIn
         internal static void Invoke(MonoBehaviour owner, string method, float delay)
             => Invocations.Add(new Invocation { Owner = owner, Method = method, At = Time.time + delay });
 
-        internal static void CancelInvoke(MonoBehaviour owner)
-            => Invocations.RemoveAll(i => i.Owner == (object)owner);
-
         /// <summary>Resumes every coroutine whose wait is over and runs every Invoke that is due.</summary>
         internal static void Tick()
         {
