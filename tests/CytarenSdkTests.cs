@@ -98,6 +98,9 @@ public class CytarenSdkTests : EngineTest
         sdk.ShowNativeIcon();
         sdk.CloseBanner();
         Assert.Equal(new[] { "showBanner(1)", "showInterstitialAd()", "playVideo()", "isBigNativeAdReady()", "showBigNativeAd(0)", "showNativeIcon()", "closeBanner()" }, Host.JavaCalls);
+        sdk.ShowBannerTop();
+        Host.Frame();
+        Assert.Empty(Host.Draws);
     }
 
     [Fact]

@@ -193,6 +193,14 @@ public class GamblingTests : EngineTest, IDisposable
         Assert.Equal(new[] { GambleState.Gambling, GambleState.Win }, states);
         Assert.Equal(new[] { 90, 150 }, moneys);
         Assert.Equal(150, Currency.GetValue());
+        // Closed after a deal, the hand is lost: the next move deals again.
+        m.MakeAMove();
+        m.gameObject.SetActive(false);
+        m.gameObject.SetActive(true);
+        m.StartMiniGame();
+        Host.Frame();
+        m.MakeAMove();
+        Assert.Equal(130, Currency.GetValue());
     }
 
     [Fact]
@@ -304,18 +312,27 @@ public class GamblingTests : EngineTest, IDisposable
     }
 
     [Fact]
-    public void StopSpinningBeforeTimer_ScoredOnce()
+    public void StopSpinningBeforeTimer_ScoredOnce_AgainstOneStake()
     {
         var m = Manager<SlotsManager>(Machine3D(A), "prizes", new[] { P(5, A, A, A) });
         m.StartMiniGame();
         m.MakeAMove();
         var machine = (SlotMachine)Table(m);
         Host.Run(0.5f);
+        m.MakeAMove();
+        Assert.Equal(90, Currency.GetValue());
         machine.StopSpinning();
         Assert.All(machine.GetComponentsInChildren<ReelRotation>(), r => Assert.Equal(Quaternion.Euler(40, 0, 0), r.transform.localRotation));
         Host.Run(3);
         machine.StopSpinning();
         Assert.Equal(new[] { GambleState.Gambling, GambleState.Win }, states);
         Assert.Equal(140, Currency.GetValue());
+        // Closed mid-spin, the round's stake is lost and the next move plays.
+        m.MakeAMove();
+        m.gameObject.SetActive(false);
+        m.gameObject.SetActive(true);
+        m.StartMiniGame();
+        m.MakeAMove();
+        Assert.Equal(120, Currency.GetValue());
     }
 }

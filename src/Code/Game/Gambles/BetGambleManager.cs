@@ -12,11 +12,11 @@ namespace Code.Game.Gambles {
         private int stake;
 
         /// <summary>
-        /// Nothing happens without a stake or with too little Money.
+        /// Nothing happens while a round is unscored, without a stake or with too little Money.
         /// </summary>
         protected bool StartRound() {
             var bet = betManager.GetCurrentBetValue();
-            if (bet <= 0 || Money < bet) return false;
+            if (stake > 0 || bet <= 0 || Money < bet) return false;
 
             stake = bet;
             Money -= bet;
@@ -41,6 +41,12 @@ namespace Code.Game.Gambles {
             SetGambleState(multiplier > 0 ? GambleState.Win : GambleState.Lose);
             CallEvent(Money);
             Currency.SetValue(Money);
+        }
+
+        // Closing the mini-game destroys the table mid-round: its stake is lost, the next move plays.
+        protected override void OnDisable() {
+            stake = 0;
+            base.OnDisable();
         }
     }
 }

@@ -24,6 +24,11 @@ namespace Code.Game.Gambles.Pocker {
             if (!isDealt) base.OnGambleCombinationDefined(combination);
         }
 
+        protected override void OnDisable() {
+            isDealt = false;
+            base.OnDisable();
+        }
+
         protected override int GetMultiplier(ICombination combination) {
             var hand = ((CardCombination) combination).GetHand();
             foreach (var payout in payTable)
