@@ -302,6 +302,11 @@ public class WorldTests : EngineTest
         quest.SummonCar(Vector3.zero);
         Assert.Same(car, quest.questCar);
         Assert.True(car.activeSelf);
+        quest.HideTheCar();
+        var reused = PoolManager.Instance.GetFromPool(cars[0].VehiclePrefab);
+        quest.SummonCar(Vector3.zero);
+        Assert.True(reused.activeSelf);
+        Assert.NotSame(reused, quest.questCar);
     }
 
     [Fact]

@@ -86,6 +86,7 @@ namespace Game.GlobalComponent.Qwest
         public void HideTheCar()
         {
             PoolManager.Instance.ReturnToPool(questCar);
+            questCar = null;
         }
 
         /// <summary>

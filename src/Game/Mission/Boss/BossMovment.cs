@@ -61,7 +61,7 @@ namespace Game.Mission.Boss {
         internal void SetDestination(Vector3 position)
         {
 
-            if (m_BossAnimationController.CanPlayAction() || !m_BossAnimationController.m_Die)
+            if (m_BossAnimationController.CanPlayAction() && !m_BossAnimationController.m_Die)
                 m_NavMeshAgent.SetDestination(position);
 
         }
