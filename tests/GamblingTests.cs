@@ -91,7 +91,7 @@ public class GamblingTests : EngineTest, IDisposable
     }
 
     [Fact]
-    public void Job1_Stakes_OnlyThoseCurrencyCovers()
+    public void Stakes_OnlyThoseCurrencyCovers()
     {
         Currency.SetValue(100);
         var seen = new List<(int, int)>();
@@ -109,7 +109,7 @@ public class GamblingTests : EngineTest, IDisposable
     }
 
     [Fact]
-    public void Job2_SlotMachine3D_ScoredAtTimerAndPaid()
+    public void SlotMachine3D_ScoredAtTimerAndPaid()
     {
         var m = Manager<SlotsManager>(Machine3D(A), "prizes", new[] { P(5, A, A, A) });
         m.StartMiniGame();
@@ -127,7 +127,7 @@ public class GamblingTests : EngineTest, IDisposable
     }
 
     [Fact]
-    public void Job3_UiSlotMachine_ReelsStopOnPicksSymbolsBack()
+    public void UiSlotMachine_ReelsStopOnPicksSymbolsBack()
     {
         UnityEngine.Random.InitState(3);
         var slots = Enumerable.Range(0, 6).Select(i => S(i * 100)).ToArray();
@@ -152,7 +152,7 @@ public class GamblingTests : EngineTest, IDisposable
     }
 
     [Fact]
-    public void Job4_Videopoker_DealShownNotPaid_DrawRatedAndPaid()
+    public void Videopoker_DealShownNotPaid_DrawRatedAndPaid()
     {
         // Ten hearts, no five of them in a row: every hand is a flush of ten different ranks.
         var deck = new[] { 2, 3, 4, 6, 7, 8, 10, 12, 13, 14 }.Select(r =>
@@ -204,7 +204,7 @@ public class GamblingTests : EngineTest, IDisposable
     }
 
     [Fact]
-    public void Job5_MiniGameScreen_StatesShownAndClosed()
+    public void MiniGameScreen_StatesShownAndClosed()
     {
         var m = Manager<SlotsManager>(UiMachine(A), "prizes", new[] { P(3, A, A, A) });
         GameObject Go(string name) => new GameObject(name);
@@ -244,7 +244,7 @@ public class GamblingTests : EngineTest, IDisposable
     }
 
     [Fact]
-    public void Job6_PlayerDetector_OnlyCharacterSensorFires()
+    public void PlayerDetector_OnlyCharacterSensorFires()
     {
         var entered = 0;
         var onEnter = new UnityEvent();
