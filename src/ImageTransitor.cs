@@ -152,14 +152,14 @@ public sealed class ImageDependenceTransitor
 	/// Copies all four data sets whatever the flags are, and Transition, which decides what the
 	/// result applies.
 	/// </summary>
-	public static explicit operator ImageTransitor(ImageDependenceTransitor activableImage)
+	public static explicit operator ImageTransitor(ImageDependenceTransitor dependenceTransitor)
 	{
 		ImageTransitor result = new ImageTransitor();
-		result.Transition = activableImage.transition;
-		result.SetAnimationTransition(activableImage.animationData);
-		result.SetColorTintTransition(activableImage.colorTintData);
-		result.SetSpriteSwapTransition(activableImage.spriteSwapData);
-		result.SetScaleTransition(activableImage.scaleData);
+		result.Transition = dependenceTransitor.transition;
+		result.SetAnimationTransition(dependenceTransitor.animationData);
+		result.SetColorTintTransition(dependenceTransitor.colorTintData);
+		result.SetSpriteSwapTransition(dependenceTransitor.spriteSwapData);
+		result.SetScaleTransition(dependenceTransitor.scaleData);
 		return result;
 	}
 }
@@ -315,9 +315,9 @@ public sealed class ImageTransitor
 		this.scaleData = scaleData;
 	}
 
-	public static implicit operator Sprite(ImageTransitor activableImage)
+	public static implicit operator Sprite(ImageTransitor transitor)
 	{
-		return activableImage.Sprite;
+		return transitor.Sprite;
 	}
 
 	/// <summary>

@@ -4,7 +4,7 @@ public class TimeCounter : MonoBehaviour
 {
     public static TimeCounter instance;
 
-    private float Time_C { get; set; }
+    private float CountedTime { get; set; }
     
     void Start()
     {
@@ -14,8 +14,8 @@ public class TimeCounter : MonoBehaviour
     void Update()
     {
         // Time.deltaTime is scaled, so the count stops while Time.timeScale is zero.
-        Time_C += Time.deltaTime;
-        Debug.Log(Time_C);
+        CountedTime += Time.deltaTime;
+        Debug.Log(CountedTime);
     }
 
     private void Awake()

@@ -165,7 +165,7 @@ public class WorldTests : EngineTest
         Host.Run(1f);
         Time.timeScale = 0f;
         Host.Run(1f);
-        Assert.Equal(0.5f, Host.Get<float>(counter, "<Time_C>k__BackingField"), 3);
+        Assert.Equal(0.5f, Host.Get<float>(counter, "<CountedTime>k__BackingField"), 3);
     }
 
     [Fact]

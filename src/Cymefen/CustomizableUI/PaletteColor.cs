@@ -22,9 +22,9 @@ namespace Cymefen.CustomizableUI
 		/// <summary>
 		/// Throws if the asset reference is null.
 		/// </summary>
-		public static implicit operator Color(PaletteColor d)
+		public static implicit operator Color(PaletteColor paletteColor)
 		{
-			return d.Color;
+			return paletteColor.Color;
 		}
 	}
 }

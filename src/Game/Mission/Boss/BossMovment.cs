@@ -25,14 +25,14 @@ namespace Game.Mission.Boss {
             }
         }
 
-        internal void Rotate(float v1, float v2, float v3, bool actionControl = true)
+        internal void Rotate(float xAngle, float yAngle, float zAngle, bool actionControl = true)
         {
             // A dead boss never turns. With actionControl true it also holds still while the
             // animation controller refuses actions; pass false to skip that check.
             if (m_BossAnimationController.m_Die || actionControl && (!m_BossAnimationController.CanPlayAction()))
                 return;
 
-            transform.Rotate(v1, v2, v3);
+            transform.Rotate(xAngle, yAngle, zAngle);
         }
 
         internal void RotateToTarget(Vector3 target, float speed, bool actionControl = true)
@@ -66,9 +66,9 @@ namespace Game.Mission.Boss {
 
         }
 
-        internal void SetActiveAgent(bool v)
+        internal void SetActiveAgent(bool active)
         {
-            m_NavMeshAgent.enabled = v;
+            m_NavMeshAgent.enabled = active;
         }
 
 
