@@ -98,11 +98,11 @@ public sealed class ImageDependenceTransitor
 	{
 		if (ImageTransitionExtension.HasFlag(Transition, ImageTransition.ColorTint))
 		{
-			if (active && !ExtensionMethods.IsEqualTo(tempObserver.buttonImage.color, GetColorTintTransition().ActiveColor, 0.001f))
+			if (active && !tempObserver.buttonImage.color.IsEqualTo(GetColorTintTransition().ActiveColor, 0.001f))
 			{
 				tempObserver.buttonImage.color = Color.Lerp(tempObserver.buttonImage.color, GetColorTintTransition().ActiveColor, deltaTime);
 			}
-			else if (!active && !ExtensionMethods.IsEqualTo(tempObserver.buttonImage.color, GetColorTintTransition().InactiveColor, 0.001f))
+			else if (!active && !tempObserver.buttonImage.color.IsEqualTo(GetColorTintTransition().InactiveColor, 0.001f))
 			{
 				tempObserver.buttonImage.color = Color.Lerp(tempObserver.buttonImage.color, GetColorTintTransition().InactiveColor, deltaTime);
 			}

@@ -129,7 +129,7 @@ namespace Code.Game.Gambles
 
             // Wraps to 0 from the final index or from -1; with a single stake this always yields
             // 0.
-            return (current < 0 || current >= length - 1 || length == 1) ? 0 : current += 1;
+            return (current < 0 || current >= length - 1 || length == 1) ? 0 : current + 1;
         }
     }
 }

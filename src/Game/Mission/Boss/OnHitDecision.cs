@@ -8,9 +8,7 @@ namespace Game.Mission.Boss {
 
         public override bool Decide(StateController controller)
         {
-            bool result = TakedDamage(controller);
-
-            return result;
+            return TakedDamage(controller);
         }
 
         bool TakedDamage(StateController controller)

@@ -24,11 +24,11 @@ namespace Code.Game.Gambles.SlotMachine
             foreach (var reel in reels)
             {
                 // Exclusive upper bound; slots must not be empty.
-                var randomDigit = Random.Range(0, this.slots.Length);
+                var randomDigit = Random.Range(0, slots.Length);
 
                 totalSlots.Add(slots[randomDigit]);
 
-                reel.Rotate(this.slots[randomDigit]);
+                reel.Rotate(slots[randomDigit]);
             }
 
             StartCoroutine(WaitForResults(timeToStopRotation));

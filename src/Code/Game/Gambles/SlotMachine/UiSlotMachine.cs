@@ -24,12 +24,12 @@ namespace Code.Game.Gambles.SlotMachine
         
             foreach (var reel in reels)
             {
-                var randomDigit = Random.Range(0, this.slots.Length);
+                var randomDigit = Random.Range(0, slots.Length);
 
                 // The list and the reel get the same slot, keeping score and display aligned.
                 totalSlots.Add(slots[randomDigit]);
 
-                reel.Rotate(this.slots[randomDigit]);
+                reel.Rotate(slots[randomDigit]);
             }
 
             StartCoroutine(WaitForResults(timeToStopRotation));

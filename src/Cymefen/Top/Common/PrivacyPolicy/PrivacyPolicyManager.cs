@@ -56,8 +56,7 @@ namespace Cymefen.Top.Common.PrivacyPolicy
 
 			public static bool GetBool(string key)
 			{
-				var value = PlayerPrefs.GetInt(key);
-				return value == 1;
+				return PlayerPrefs.GetInt(key) == 1;
 			}
 		}
 	}
