@@ -21,7 +21,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 10 to 26: menus, screens, shop, in-app, quests and world.</summary>
+/// <summary>Menus, screens, shop, in-app, quests and world.</summary>
 public class WorldTests : EngineTest
 {
     static string Scene => SceneManager.GetActiveScene().name;
